@@ -1,4 +1,5 @@
 namespace LanriTra.BillerDownloadServices {
+    using B2BWebServicesBiller;
     
     
     /// <remarks/>
@@ -381,20 +382,6 @@ namespace LanriTra.BillerDownloadServices {
     
     /// <remarks/>
     [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.yellowworld.ch")]
-    public class Report {
-        
-        /// <remarks/>
-        public System.DateTime DeliveryDate;
-        
-        /// <remarks/>
-        public string FileType;
-        
-        /// <remarks/>
-        public int Count;
-    }
-    
-    /// <remarks/>
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.yellowworld.ch")]
     public class ProtocolReport {
         
         /// <remarks/>
@@ -402,17 +389,5 @@ namespace LanriTra.BillerDownloadServices {
         
         /// <remarks/>
         public string FileType;
-    }
-    
-    /// <remarks/>
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.yellowworld.ch")]
-    public class DownloadFile {
-        
-        /// <remarks/>
-        [System.Xml.Serialization.XmlElementAttribute(DataType="base64Binary")]
-        public byte[] Data;
-        
-        /// <remarks/>
-        public string Filename;
     }
 }

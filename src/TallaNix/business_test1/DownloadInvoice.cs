@@ -1,4 +1,5 @@
 namespace TallaNix.business_test1 {
+    using B2BWebServices;
     
     
     /// <remarks/>
@@ -176,20 +177,6 @@ namespace TallaNix.business_test1 {
             object[] results = this.EndInvoke(asyncResult);
             return ((DownloadFile[])(results[0]));
         }
-    }
-    
-    /// <remarks/>
-    [System.Xml.Serialization.XmlTypeAttribute(Namespace="http://www.yellowworld.ch")]
-    public class Report {
-        
-        /// <remarks/>
-        public System.DateTime DeliveryDate;
-        
-        /// <remarks/>
-        public string FileType;
-        
-        /// <remarks/>
-        public int Count;
     }
     
     /// <remarks/>

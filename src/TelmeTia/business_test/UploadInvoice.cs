@@ -1,4 +1,4 @@
-namespace TelmeTia.business_test {
+namespace B2BWebServices {
     
     
     /// <remarks/>
