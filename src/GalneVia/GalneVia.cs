@@ -551,8 +551,7 @@ namespace GalneVia
 						iDownloadedFileCount++;
 					}
 					// The XML files and the PDF files are counted together against the expected
-					// total. When PDFs exist but fewer than expected in total, the exit code is
-					// 99.
+					// total. When fewer than expected arrive in total, the exit code is 99.
 					if(iExpectedFileCount > 0 && iDownloadedFileCount < iExpectedFileCount){
 						Environment.ExitCode = 99;
 						Result = Logline = string.Format("Error: Only {0} file(s) downloaded. (expected: {1})",iDownloadedFileCount,iExpectedFileCount);
@@ -566,6 +565,9 @@ namespace GalneVia
 					if(iInvoices == 9) {
 						Environment.ExitCode = 9;
 						Result = Logline = "File download: no data.";
+					} else if(iExpectedFileCount > 0 && iDownloadedFileCount < iExpectedFileCount) {
+						Environment.ExitCode = 99;
+						Result = Logline = string.Format("Error: Only {0} file(s) downloaded. (expected: {1})",iDownloadedFileCount,iExpectedFileCount);
 					} else {
 						Environment.ExitCode = 0;
 						Result = Logline = "File downlaod successful.";

@@ -87,6 +87,7 @@ namespace B2BServer
 					writer.WriteEndElement();
 				}
 			}
+			context.Response.KeepAlive = false;
 			context.Response.ContentType = "text/xml; charset=utf-8";
 			context.Response.OutputStream.Write(body.GetBuffer(), 0, (int)body.Length);
 			context.Response.Close();
