@@ -27,7 +27,15 @@ namespace GalneVia.Tests
 			return dir;
 		}
 
+		// Mono 6.8 now and then aborts (exit code 134, an assertion in mono-threads.c) while it shuts
+		// down after the job has ended: such a run is started once more.
 		public static Host Run(string job, string filename, string via, string password = "secret")
+		{
+			Host host = RunOnce(job, filename, via, password);
+			return host.ExitCode == 134 ? RunOnce(job, filename, via, password) : host;
+		}
+
+		static Host RunOnce(string job, string filename, string via, string password)
 		{
 			string resultFile = Path.GetTempFileName(), logFile = Path.GetTempFileName();
 			ProcessStartInfo start = Start("bash", Path.Combine(Root, "stubs/swox/swox"), job, filename, "biller", password, "https://localhost/B2BWebServices/", via, logFile);
