@@ -64,7 +64,7 @@ namespace GalneVia.Tests
 
 			Assert.Equal(0, host.ExitCode);
 			Assert.Contains("Expected files (id: 20240131): 3", host.Results);
-			Assert.Equal(new[] { "777_1.pdf", "777_1.xml", "777_2.xml" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal));
+			Assert.Equal(new[] { "777_1.pdf", "777_1.xml", "777_2.xml" }, Downloaded());
 			Assert.Equal("<two/>", File.ReadAllText(Path.Combine(dir, "777_2.xml")));
 			Assert.Equal("%PDF-1", File.ReadAllText(Path.Combine(dir, "777_1.pdf")));
 			Assert.Contains("%sigfile%: '" + dir + "\\777_1.xml'", host.Results);

@@ -7,11 +7,6 @@ namespace GalneVia.Tests
 
 	public class BillerJobTests : JobTest
 	{
-		string[] Downloaded()
-		{
-			return Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
-		}
-
 		string Report(string name)
 		{
 			return string.Join(",", AccountJobTests.Records(Path.Combine(dir, name)));

@@ -3,6 +3,7 @@ namespace GalneVia.Tests
 	using System;
 	using System.Diagnostics;
 	using System.IO;
+	using System.Linq;
 	using System.Net;
 	using System.Net.Sockets;
 
@@ -121,6 +122,12 @@ namespace GalneVia.Tests
 		{
 			server.Dispose();
 			Directory.Delete(dir, true);
+		}
+
+		// The names of the files in the job's folder.
+		internal string[] Downloaded()
+		{
+			return Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(n => n, StringComparer.Ordinal).ToArray();
 		}
 	}
 }

@@ -8,10 +8,8 @@ namespace GalneVia.Tests
 	using Microsoft.Web.Services2.Security.Tokens;
 	using Xunit;
 
-	public class ProxyTests : IDisposable
+	public class ProxyTests : JobTest
 	{
-		readonly Server server = new Server();
-
 		public ProxyTests()
 		{
 			server.Put("41010/invoice/open/20240131/777_1.xml", "<one/>");
@@ -20,11 +18,6 @@ namespace GalneVia.Tests
 			server.Put("777/invoice/archive/20231201/777_0.pdf", "%PDF-0");
 			server.Put("777/protocol/open/20240131/p1.xml", "<p1/>");
 			server.Put("777/registration/archive/20231201/r0.xml", "<r0/>");
-		}
-
-		public void Dispose()
-		{
-			server.Dispose();
 		}
 
 		// The proxy with its Url at the server and the user's token.
