@@ -456,6 +456,9 @@ namespace GalneVia
 				if(iExpectedFileCount == 9999)
 				{
 					iExpectedFileCount = GetExpectedFiles(/*BILL*/1,bOpenList,eBillAccountID,dateString);
+					// A failed count query has already reported exit code 99.
+					if(iExpectedFileCount < 0)
+						return;
 				}
 
 
@@ -801,6 +804,9 @@ namespace GalneVia
 					// DownloadType+1 maps onto the type codes of the expected-count query: 1
 					// becomes 2 (invoice), 2 becomes 3 (protocol) and 3 becomes 4 (registration).
 					iExpectedFileCount = GetExpectedFiles((DownloadType+1),bOpenList,eBillAccountID,dateString);
+					// A failed count query has already reported exit code 99.
+					if(iExpectedFileCount < 0)
+						return;
 				}
 
 
@@ -1773,8 +1779,8 @@ namespace GalneVia
 
 					XmlNodeList RecordList;
 					// Every file node is rewritten here, including those that were skipped as
-					// already transferred. Those nodes carry the TransactionID and FileType kept
-					// from an earlier run, and the lookup dereferences both of them.
+					// already transferred. A node without a TransactionID or FileType, which was
+					// not sent in this run, is not looked up and counts as transferred.
 					RecordList = oDocument.SelectNodes("billingDocumentList/files/file");			
 					foreach (XmlNode eachFileNode in RecordList) 
 					{
@@ -1783,7 +1789,7 @@ namespace GalneVia
 				
 						// A node counts as failed only when its TransactionID and FileType pair
 						// appears among the rejected invoices.
-						bool bErr = !((oInvoices == null)||(oInvoices.Length==0)||(TransferSuccess(TrIdNode.InnerText,FileTypeNode.InnerText,oInvoices)));
+						bool bErr = !((oInvoices == null)||(oInvoices.Length==0)||(TrIdNode == null)||(FileTypeNode == null)||(TransferSuccess(TrIdNode.InnerText,FileTypeNode.InnerText,oInvoices)));
 
 						XmlNode TransfAttrNode = eachFileNode.SelectSingleNode("transferred");
 						XmlNode ErrorCodeNode = eachFileNode.SelectSingleNode("errorcode");

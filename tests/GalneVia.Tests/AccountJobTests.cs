@@ -113,6 +113,7 @@ namespace GalneVia.Tests
 				+ "<file><path>" + dir + "/777_502.pdf</path></file>"
 				+ "<file><path>" + dir + "/777_503.xml</path></file>"
 				+ "<file><path>" + dir + "/777_504.xml</path><transferred>true</transferred><TransactionID>504</TransactionID><FileType>XML</FileType></file>"
+				+ "<file><path>" + dir + "/777_505.xml</path><transferred>true</transferred></file>"
 				+ "</files></billingDocumentList>");
 
 			Host host = Host.Run("3", "=" + list, server.Url("UploadInvoice.asmx"));
@@ -123,11 +124,12 @@ namespace GalneVia.Tests
 			XmlDocument document = new XmlDocument();
 			document.Load(list);
 			string[] nodes = document.SelectNodes("billingDocumentList/files/file").Cast<XmlNode>()
-				.Select(n => string.Join("|", n["transferred"].InnerText, n["errorcode"].InnerText, n["errortext"].InnerText.Trim(), n["TransactionID"].InnerText, n["FileType"].InnerText)).ToArray();
+				.Select(n => string.Join("|", n["transferred"].InnerText, n["errorcode"].InnerText, n["errortext"].InnerText.Trim(), n["TransactionID"]?.InnerText, n["FileType"]?.InnerText)).ToArray();
 			Assert.Equal("true|0||502|PDF", nodes[0]);
 			Assert.StartsWith("false|1|File not accepted", nodes[1]);
 			Assert.EndsWith("|503|XML", nodes[1]);
 			Assert.Equal("true|0||504|XML", nodes[2]);
+			Assert.Equal("true|0|||", nodes[3]);
 		}
 	}
 }

@@ -53,6 +53,24 @@ namespace GalneVia.Tests
 		}
 
 		[Fact]
+		public void AFailedCountQueryIsAnErrorAndNothingIsDownloaded()
+		{
+			server.Put("41010/invoice/open/20240131/777_1.xml", "<one/>");
+			server.Put("41010/invoice/open/undated/777_2.xml", "<two/>");
+			server.Put("777/protocol/open/20240131/p1.xml", "<p1/>");
+			server.Put("777/protocol/open/undated/p2.xml", "<p2/>");
+
+			Host files = Host.Run("2a", dir + "\\20240131(9999)41010", server.Url("DownloadInvoice.asmx"));
+			Host billerFiles = Host.Run("5b", dir + "\\20240131(9999)777", server.Url("BillerDownloadServices.asmx"));
+
+			Assert.Equal(99, files.ExitCode);
+			Assert.Contains("Expected files (id: 20240131): -1", files.Results);
+			Assert.Equal(99, billerFiles.ExitCode);
+			Assert.Contains("Report download not successful.", billerFiles.Results);
+			Assert.Empty(Downloaded());
+		}
+
+		[Fact]
 		public void AServerFileNameThatClimbsOutOfTheFolderIsRefused()
 		{
 			string folder = Path.Combine(dir, "in");
